@@ -107,8 +107,9 @@ public static class GameScene
 
 		GameObject path = Make("Path", null, new Vector3(20, 0, 0));
 		EditorPathScript pathScript = path.AddComponent<EditorPathScript>();
+		// The scene file holds path_objs as the editor's last gizmo draw left it.
 		for (int i = 0; i < 4; i++)
-			Make("Point " + (i + 1), path.transform, new Vector3(20 + 2 * i, i % 2 * 2, 0));
+			pathScript.path_objs.Add(Make("Point " + (i + 1), path.transform, new Vector3(20 + 2 * i, i % 2 * 2, 0)).transform);
 		FollowPath follower = Make("Follower", null, new Vector3(20, -2, 0)).AddComponent<FollowPath>();
 		follower.PathToFollow = pathScript;
 		follower.StartFollow = true;
