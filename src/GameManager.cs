@@ -227,12 +227,12 @@ public class GameManager : MonoBehaviour
 		button12.gameObject.GetComponent<Image>().color = unselectColor;
 	}
 	/// <summary>
-	/// Buttons 5 and 6 do nothing below level 1. Their gate tests `currentLevel` only, not the ad
-	/// flags.
+	/// Buttons 5 and 6 unlock at level 1, or while their ad flag is set. Otherwise a click stores the
+	/// button in the ad prompt and shows it.
 	/// </summary>
 	public void clickButton5()
 	{
-		if (currentLevel >= 1)
+		if (currentLevel >= 1 || ad.watchAd5)
 		{
 			bulletNumber = 4;
 			button5.gameObject.GetComponent<Button>().Select();
@@ -251,11 +251,16 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(5, button5, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 
 	public void clickButton6()
 	{
-		if (currentLevel >= 1)
+		if (currentLevel >= 1 || ad.watchAd6)
 		{
 			bulletNumber = 5;
 			button6.gameObject.GetComponent<Button>().Select();
@@ -274,13 +279,18 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(6, button6, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 	/// <summary>
 	/// Buttons 7 and 8 unlock at level 2.
 	/// </summary>
 	public void clickButton7()
 	{
-		if(currentLevel >= 2)
+		if(currentLevel >= 2 || ad.watchAd7)
 		{
 			bulletNumber = 6;
 			button7.gameObject.GetComponent<Button>().Select();
@@ -299,10 +309,15 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(7, button7, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 	public void clickButton8()
 	{
-		if (currentLevel >= 2)
+		if (currentLevel >= 2 || ad.watchAd8)
 		{
 			bulletNumber = 7;
 			button8.gameObject.GetComponent<Button>().Select();
@@ -321,13 +336,18 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(8, button8, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 	/// <summary>
 	/// Buttons 9 and 10 unlock at level 3.
 	/// </summary>
 	public void clickButton9()
 	{
-		if (currentLevel >= 3)
+		if (currentLevel >= 3 || ad.watchAd9)
 		{
 			bulletNumber = 8;
 			button9.gameObject.GetComponent<Button>().Select();
@@ -346,10 +366,15 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(9, button9, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 	public void clickButton10()
 	{
-		if (currentLevel >= 3)
+		if (currentLevel >= 3 || ad.watchAd10)
 		{
 			bulletNumber = 9;
 			button10.gameObject.GetComponent<Button>().Select();
@@ -368,6 +393,11 @@ public class GameManager : MonoBehaviour
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(10, button10, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 
 	/// <summary>
@@ -375,7 +405,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void clickButton11()
 	{
-		if (currentLevel >= 4)
+		if (currentLevel >= 4 || ad.watchAd11)
 		{
 			bulletNumber = 10;
 			button11.gameObject.GetComponent<Button>().Select();
@@ -394,11 +424,16 @@ public class GameManager : MonoBehaviour
 
 			button12.gameObject.GetComponent<Image>().color = unselectColor;
 		}
+		else
+		{
+			ad.click(11, button11, unselectColor);
+			adPanel.SetActive(true);
+		}
 	}
 
 	public void clickButton12()
 	{
-		if (currentLevel >= 4)
+		if (currentLevel >= 4 || ad.watchAd12)
 		{
 			bulletNumber = 11;
 			button12.gameObject.GetComponent<Button>().Select();
@@ -415,6 +450,11 @@ public class GameManager : MonoBehaviour
 			button10.gameObject.GetComponent<Image>().color = unselectColor;
 			button11.gameObject.GetComponent<Image>().color = unselectColor;
 			button12.gameObject.GetComponent<Image>().color = selectColor;
+		}
+		else
+		{
+			ad.click(12, button12, unselectColor);
+			adPanel.SetActive(true);
 		}
 	}
 	#endregion
