@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Unity engine: the host's side. It keeps the scene (its root objects), runs one
  * frame at a time and takes the player's taps. A frame gives each active component Start once
- * before its first Update, then Update; then sphere contacts call OnCollisionEnter on both
- * objects; then OnDrawGizmos; then destroyed objects leave the scene. An exception in a script is
+ * before its first Update, then Update; destroyed objects leave the scene after the updates and
+ * again at the end of the frame; between the two, sphere contacts call OnCollisionEnter on both
+ * objects, then OnDrawGizmos. An exception in a script is
  * reported once on standard error and the frame goes on, as in the engine's console.
  */
 using System;
@@ -78,6 +79,7 @@ namespace UnityEngine
 				}
 			}
 			Input.tapped = false;
+			Sweep();
 
 			var now = new HashSet<(SphereCollider, SphereCollider)>();
 			List<SphereCollider> colliders = Colliders().ToList();
@@ -101,6 +103,11 @@ namespace UnityEngine
 			foreach (GameObject obj in Scene().Where(o => o.activeInHierarchy).ToList())
 				Send(obj, "OnDrawGizmos");
 
+			Sweep();
+		}
+
+		static void Sweep()
+		{
 			foreach (GameObject obj in destroyed)
 			{
 				if (obj.transform.parent != null)

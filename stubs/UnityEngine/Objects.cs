@@ -207,8 +207,14 @@ namespace UnityEngine
 
 		internal float lossyScale => localScale.x * (parent == null ? 1 : parent.lossyScale);
 
-		internal IEnumerable<Transform> Hierarchy() =>
-			new[] { this }.Concat(children.ToList().SelectMany(c => c.Hierarchy()));
+		/// <summary>This transform, then its children depth first.</summary>
+		internal List<Transform> Hierarchy()
+		{
+			var all = new List<Transform> { this };
+			for (int i = 0; i < all.Count; i++)
+				all.InsertRange(i + 1, all[i].children);
+			return all;
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
