@@ -3,8 +3,8 @@
  * frame at a time and takes the player's taps. A frame gives each active component Start once
  * before its first Update, then Update; destroyed objects leave the scene after the updates and
  * again at the end of the frame; between the two, sphere contacts call OnCollisionEnter on both
- * objects, then OnDrawGizmos. An exception in a script is
- * reported once on standard error and the frame goes on, as in the engine's console.
+ * objects, then OnDrawGizmos. An exception in a script is reported once on standard error and
+ * the frame goes on, as in the engine's console.
  */
 using System;
 using System.Collections.Generic;
@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> Scene() =>
 			roots.ToList().SelectMany(r => r.transform.Hierarchy()).Select(t => t.gameObject);
 
-		internal static IEnumerable<SphereCollider> Colliders() =>
+		internal static List<SphereCollider> Colliders() =>
 			Scene().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<SphereCollider>()).ToList();
 
 		/// <summary>Takes the object out of the scene, to serve as a prefab for Instantiate.</summary>
@@ -82,7 +82,7 @@ namespace UnityEngine
 			Sweep();
 
 			var now = new HashSet<(SphereCollider, SphereCollider)>();
-			List<SphereCollider> colliders = Colliders().ToList();
+			List<SphereCollider> colliders = Colliders();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
