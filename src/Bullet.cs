@@ -60,7 +60,7 @@ public class Bullet : MonoBehaviour
 		float distance = Vector3.Distance(final[CurrentWayPointID].position, transform.position);
 		transform.position = Vector3.MoveTowards(transform.position, final[CurrentWayPointID].position, Time.deltaTime * touch.speed);
 		
-		if (distance <= reachDistance)
+		if (distance <= reachDistance && CurrentWayPointID < final.Count - 1)
 		{
 			CurrentWayPointID++;
 		}

@@ -1,6 +1,6 @@
 /*
  * While StartFollow is set, moves the object toward each point of an EditorPathScript path in
- * turn, and advances once it is within reachDistance.
+ * turn, and advances once it is within reachDistance; it stays on the last point.
  */
 using UnityEngine;
 
@@ -15,7 +15,7 @@ public class FollowPath : MonoBehaviour {
 		if(!StartFollow) {return;}
 		float distance = Vector3.Distance(PathToFollow.path_objs[CurrentWayPointID].position, transform.position);
 		transform.position = Vector3.MoveTowards(transform.position, PathToFollow.path_objs[CurrentWayPointID].position, Time.deltaTime * Speed);
-		if(distance <= reachDistance){
+		if(distance <= reachDistance && CurrentWayPointID < PathToFollow.path_objs.Count - 1){
 			CurrentWayPointID ++;
 		}
 	}

@@ -202,6 +202,7 @@ public class GameTests
 		gm.targets[3] = new GameObject("Aim").transform;
 		gm.targets[3].position = new Vector3(0, -8, 0);
 		GameObject bullet = Named("Bullet1(Clone)")[0];
+		gm.bulletPrefab[0].GetComponent<Bullet>().reachDistance = 0.5f;
 		int frames = 0;
 		while (Host.Scene().Contains(bullet) && frames++ < 200)
 		{
@@ -217,6 +218,10 @@ public class GameTests
 		Transform[] trail = planet.GetComponentsInChildren<Transform>().Where(t => t.gameObject.name == "Point(Clone)").ToArray();
 		Assert.InRange(trail.Length, 100, 120);
 		Assert.Equal(0.265f, trail[0].localScale.x, 0.001f);
+		// The next bullet's reach is wider than one frame's step; it still ends on the last target.
+		Frames(160);
+		Assert.Empty(Named("Bullet1(Clone)"));
+		Assert.False(gm.move);
 	}
 
 	[Fact]
@@ -293,6 +298,9 @@ public class GameTests
 		Frames(200);
 		Assert.True(follower.CurrentWayPointID >= 2);
 		Assert.True(follower.transform.position.x > 20);
+		Frames(200);
+		Assert.Equal(4, follower.CurrentWayPointID);
+		Assert.Equal(new Vector3(28, 0, 0), follower.transform.position);
 	}
 
 	[Fact]
