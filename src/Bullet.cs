@@ -68,7 +68,7 @@ public class Bullet : MonoBehaviour
 		GameObject go = Instantiate(pointPrefab,transform.position,transform.rotation);
 		// The scale is mass × 0.0025 × (10 − currentLevel) × 0.1; mass 100 at level 2 gives 0.25 ×
 		// 8 × 0.1 = 0.2.
-		go.transform.localScale = new Vector3(1,1,1) * touch.mass * 0.0025f * (10 - touch.currentLevel * 1) * 0.1f;
+		go.transform.localScale = Vector3.one * touch.mass * 0.0025f * (10 - touch.currentLevel) * 0.1f;
 		go.transform.SetParent(GameObject.Find(touch.planets[touch.currentLevel].name).transform);
 
 		// MoveTowards lands exactly on its target, so this matches once the last waypoint is

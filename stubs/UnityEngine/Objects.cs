@@ -147,7 +147,7 @@ namespace UnityEngine
 	{
 		Vector3 worldPosition;
 		Quaternion worldRotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 		public Transform parent { get; private set; }
 		internal readonly List<Transform> children = new List<Transform>();
 
