@@ -556,7 +556,6 @@ public class GameManager : MonoBehaviour
 			over = false;
 			gameOver.SetActive(false);
 			isUI = false;
-			over = false;
             move = false;
             // Level 4 wraps to 0, so `currentLevel` stays within the five-entry range expected by
             // `planets` and `levels`.
