@@ -9,5 +9,5 @@ public abstract class PangleBase
 
     public delegate void PangleInitializeCallBack(bool success, string message);
 
-    public delegate void InitializeSDK(PangleBase.PangleInitializeCallBack callback);
+    public delegate void InitializeSDK(PangleInitializeCallBack callback);
 }
