@@ -1,6 +1,7 @@
 /*
- * One test a job, then the rules they rest on. Each builds the start's scene and drives it as a
- * player would: host clicks, taps and frames. The scene is static, so the tests run one at a time.
+ * One test for each thing the game does, then the rules it rests on. Each builds the start's
+ * scene and drives it as a player would: host clicks, taps and frames. The scene is static, so the
+ * tests run one at a time.
  */
 using System;
 using System.Linq;
